@@ -1,0 +1,141 @@
+using Android.App;
+using Android.Content;
+using Android.Net;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Webkit;
+using Android.Widget;
+using Java.Lang;
+using System;
+using System.Text;
+namespace Daldalin.Bespeak
+{
+	[Activity(Label = "GiftExchange")]
+	public class GiftExchange : Activity
+	{
+		private string username = string.Empty;
+		private ImageView mHomePagerBtn;
+		private ImageView mIndent;
+		private ImageView mRecover;
+		private ImageView mMy;
+		private WebView webviewMain;
+		protected override void OnCreate(Bundle bundle)
+		{
+			base.RequestWindowFeature(WindowFeatures.NoTitle);
+			base.OnCreate(bundle);
+			this.SetContentView(2130903040);
+			mHomePagerBtn = base.FindViewById<ImageView>(2131034115);
+			mIndent = base.FindViewById<ImageView>(2131034116);
+			mRecover = base.FindViewById<ImageView>(2131034117);
+			mMy = base.FindViewById<ImageView>(2131034118);
+			mHomePagerBtn.Click += delegate(object s, EventArgs e)
+			{
+				bool flag = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag)
+				{
+					Intent intent = new Intent(this, typeof(IndexActivity));
+					intent.PutExtra("username", username);
+					Finish();
+					this.StartActivity(intent);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			mIndent.Click += delegate(object s, EventArgs e)
+			{
+				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag2)
+				{
+					Intent intent = new Intent(this, typeof(OrderList));
+					intent.PutExtra("username", username);
+					Finish();
+					this.StartActivity(intent);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			mRecover.Click += delegate(object s, EventArgs e)
+			{
+				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag2)
+				{
+					Intent intent = new Intent(this, typeof(information));
+					intent.PutExtra("username", username);
+					Finish();
+					this.StartActivity(intent);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			mMy.Click += delegate(object s, EventArgs e)
+			{
+				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag2)
+				{
+					Intent intent = new Intent(this, typeof(myContent));
+					intent.PutExtra("username", username);
+					Finish();
+					this.StartActivity(intent);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			Intent intent2 = base.Intent;
+			this.username = intent2.GetStringExtra("username");
+			bool flag = string.IsNullOrEmpty(this.username);
+			if (flag)
+			{
+				this.username = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private).GetString("username", string.Empty);
+			}
+			ImageView imgback = base.FindViewById<ImageView>(2131034115);
+			this.webviewMain = base.FindViewById<WebView>(2131034112);
+			this.webviewMain.Settings.JavaScriptEnabled = true;
+			this.webviewMain.Settings.DomStorageEnabled = true;
+			this.webviewMain.SetWebViewClient(new GiftExchange.CustWebViewClient());
+			this.webviewMain.LoadUrl("http://app.tallatec.example/Order/Integral_exchange?AccountName=" + this.username);
+			imgback.Click += delegate(object sender, EventArgs e)
+			{
+				Finish();
+				base.StartActivity(typeof(IndexActivity));
+			};
+		}
+		public override bool OnKeyDown(Keycode keyCode, KeyEvent e)
+		{
+			bool flag = keyCode == Keycode.Back && e.Action == KeyEventActions.Down;
+			bool result;
+			if (flag)
+			{
+				Intent intent = new Intent(this, typeof(IndexActivity));
+				Finish();
+				this.StartActivity(intent);
+				result = true;
+			}
+			else
+			{
+				result = base.OnKeyDown(keyCode, e);
+			}
+			return result;
+		}
+		private class CustWebViewClient : WebViewClient
+		{
+			public override bool ShouldOverrideUrlLoading(WebView view, string url)
+			{
+				view.LoadUrl(url);
+				return true;
+			}
+		}
+	}
+}

@@ -1,0 +1,267 @@
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using CN.Jpush.Android.Api;
+using Java.Lang;
+using Java.Text;
+using Java.Util;
+using Daldalin.Bespeak.net.tallatec.app;
+using System;
+namespace Daldalin.Bespeak
+{
+	[Activity(Label = "青禾回收", MainLauncher = true)]
+	public class IndexActivity : Activity
+	{
+		private string username = string.Empty;
+		private string result = string.Empty;
+		private long mExitTime;
+		private GetGPS getOrderInfo;
+		private TextView BespeakTime;
+		private TextView ResourceType;
+		private ImageView mHomePagerBtn;
+		private ImageView mIndent;
+		private ImageView mRecover;
+		private ImageView mMy;
+		private RelativeLayout relativeLayout4;
+		protected override void OnCreate(Bundle bundle)
+		{
+			base.RequestWindowFeature(WindowFeatures.NoTitle);
+			base.OnCreate(bundle);
+			this.SetContentView(2130903041);
+			this.BespeakTime = base.FindViewById<TextView>(2131034138);
+			this.ResourceType = base.FindViewById<TextView>(2131034139);
+			RelativeLayout orderTrace = base.FindViewById<RelativeLayout>(2131034137);
+			RelativeLayout placeOrder = base.FindViewById<RelativeLayout>(2131034141);
+			this.relativeLayout4 = base.FindViewById<RelativeLayout>(2131034135);
+			placeOrder.Visibility = ViewStates.Visible;
+			orderTrace.Visibility = ViewStates.Gone;
+			TextView orderState = base.FindViewById<TextView>(2131034140);
+			bool flag = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+			if (flag)
+			{
+				this.getOrderInfo = new GetGPS();
+				this.username = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private).GetString("username", string.Empty);
+				JPushInterface.SetAlias(this.Application, this.username, null);
+				this.result = this.getOrderInfo.getNewOrder(this.username);
+				bool flag2 = this.result != "false";
+				if (flag2)
+				{
+					string[] results = this.result.Split(new char[]{';'});
+					this.BespeakTime.Text = results[0];
+					orderTrace.Click += delegate(object Sender, EventArgs e)
+					{
+						Intent intent = new Intent(this, typeof(OrderDetails));
+						intent.PutExtra("username", this.username);
+						intent.PutExtra("bill_id", results[1]);
+						Finish();
+						this.StartActivity(intent);
+					};
+					bool flag3 = results[2].Length > 7;
+					if (flag3)
+					{
+						this.ResourceType.Text = results[2].Substring(0, 7) + "...";
+					}
+					else
+					{
+						this.ResourceType.Text = results[2];
+					}
+					string orderstate = this.getOrderInfo.getOrderState(this.username);
+					bool flag4 = orderstate == "1";
+					if (flag4)
+					{
+						orderState.Text = "待回收";
+					}
+					else
+					{
+						orderState.Text = "待抢单";
+					}
+					placeOrder.Visibility = ViewStates.Invisible;
+					orderTrace.Visibility = ViewStates.Visible;
+				}
+				else
+				{
+					placeOrder.Visibility = ViewStates.Visible;
+					orderTrace.Visibility = ViewStates.Gone;
+				}
+			}
+			RelativeLayout relativeLayout = base.FindViewById<RelativeLayout>(2131034124);
+			RelativeLayout relativeLayout2 = base.FindViewById<RelativeLayout>(2131034127);
+			RelativeLayout relativeLayout3 = base.FindViewById<RelativeLayout>(2131034130);
+			this.mHomePagerBtn = base.FindViewById<ImageView>(2131034115);
+			this.mIndent = base.FindViewById<ImageView>(2131034116);
+			this.mRecover = base.FindViewById<ImageView>(2131034117);
+			this.mMy = base.FindViewById<ImageView>(2131034118);
+			this.mHomePagerBtn.Click += delegate(object s, EventArgs e)
+			{
+				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag4)
+				{
+					Intent intent = new Intent(this, typeof(IndexActivity));
+					intent.PutExtra("username", this.username);
+					Finish();
+					this.StartActivity(intent);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			this.mIndent.Click += delegate(object s, EventArgs e)
+			{
+				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag4)
+				{
+					Intent intent = new Intent(this, typeof(OrderList));
+					intent.PutExtra("username", this.username);
+					Finish();
+					this.StartActivity(intent);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			this.mRecover.Click += delegate(object s, EventArgs e)
+			{
+				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag4)
+				{
+					Intent intent = new Intent(this, typeof(information));
+					intent.PutExtra("username", this.username);
+					Finish();
+					this.StartActivity(intent);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			this.mMy.Click += delegate(object s, EventArgs e)
+			{
+				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag4)
+				{
+					Intent intent = new Intent(this, typeof(myContent));
+					intent.PutExtra("username", this.username);
+					Finish();
+					this.StartActivity(intent);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			this.relativeLayout4.Click += delegate(object sender, EventArgs e)
+			{
+				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag4)
+				{
+					this.username = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private).GetString("username", string.Empty);
+					Intent intent = new Intent(this, typeof(UnOrderList));
+					intent.PutExtra("username", this.username);
+					Finish();
+					this.StartActivity(intent);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			relativeLayout.Click += delegate(object sender, EventArgs e)
+			{
+				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag4)
+				{
+					this.username = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private).GetString("username", string.Empty);
+					Intent intent = new Intent(this, typeof(Order));
+					intent.PutExtra("username", this.username);
+					Finish();
+					this.StartActivity(intent);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			relativeLayout2.Click += delegate(object sender, EventArgs e)
+			{
+				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag4)
+				{
+					this.username = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private).GetString("username", string.Empty);
+					Intent intent = new Intent(this, typeof(GiftExchange));
+					intent.PutExtra("username", this.username);
+					Finish();
+					this.StartActivity(intent);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			relativeLayout3.Click += delegate(object sender, EventArgs e)
+			{
+				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag4)
+				{
+					this.username = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private).GetString("username", string.Empty);
+					Intent intent = new Intent(this, typeof(Market));
+					intent.PutExtra("username", this.username);
+					Finish();
+					this.StartActivity(intent);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+		}
+		protected override void OnResume()
+		{
+			base.OnResume();
+			JPushInterface.OnResume(this);
+		}
+		protected override void OnPause()
+		{
+			base.OnPause();
+			JPushInterface.OnPause(this);
+		}
+		public override bool OnKeyDown(Keycode keyCode, KeyEvent e)
+		{
+			SimpleDateFormat dateFormat = new SimpleDateFormat("yyyy-MM-dd hh:mm:ss");
+			Java.Util.Date currentDate = dateFormat.Parse(dateFormat.Format(new Java.Util.Date()));
+			bool flag = keyCode == Keycode.Back && e.Action == KeyEventActions.Down;
+			bool result;
+			if (flag)
+			{
+				bool flag2 = currentDate.Time - this.mExitTime > 2000L;
+				if (flag2)
+				{
+					Toast.MakeText(this.ApplicationContext, "再按一次退出", ToastLength.Short).Show();
+					this.mExitTime = dateFormat.Parse(dateFormat.Format(new Java.Util.Date())).Time;
+				}
+				else
+				{
+					Finish();
+				}
+				result = true;
+			}
+			else
+			{
+				result = base.OnKeyDown(keyCode, e);
+			}
+			return result;
+		}
+	}
+}

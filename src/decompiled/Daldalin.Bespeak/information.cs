@@ -1,0 +1,142 @@
+using Android.App;
+using Android.Content;
+using Android.Net;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Webkit;
+using Android.Widget;
+using Java.Lang;
+using System;
+namespace Daldalin.Bespeak
+{
+	[Activity(Label = "information")]
+	public class information : Activity
+	{
+		private ImageView mHomePagerBtn;
+		private ImageView mIndent;
+		private ImageView mRecover;
+		private ImageView mMy;
+		private WebView webviewMain;
+		private string username;
+		protected override void OnCreate(Bundle bundle)
+		{
+			base.OnCreate(bundle);
+			this.RequestWindowFeature(WindowFeatures.NoTitle);
+			base.OnCreate(bundle);
+			this.SetContentView(2130903042);
+			bool flag = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+			if (flag)
+			{
+				Intent intent = base.Intent;
+				this.username = intent.GetStringExtra("username");
+			}
+			else
+			{
+				Finish();
+				base.StartActivity(typeof(MainActivity));
+			}
+			this.webviewMain = base.FindViewById<WebView>(2131034112);
+			this.mHomePagerBtn = base.FindViewById<ImageView>(2131034115);
+			this.mIndent = base.FindViewById<ImageView>(2131034116);
+			this.mRecover = base.FindViewById<ImageView>(2131034117);
+			this.mMy = base.FindViewById<ImageView>(2131034118);
+			this.mHomePagerBtn.Click += delegate(object s, EventArgs e)
+			{
+				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag2)
+				{
+					Intent intent2 = new Intent(this, typeof(IndexActivity));
+					intent2.PutExtra("username", this.username);
+					Finish();
+					this.StartActivity(intent2);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			this.mIndent.Click += delegate(object s, EventArgs e)
+			{
+				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag2)
+				{
+					Intent intent2 = new Intent(this, typeof(OrderList));
+					intent2.PutExtra("username", this.username);
+					Finish();
+					this.StartActivity(intent2);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			this.mRecover.Click += delegate(object s, EventArgs e)
+			{
+				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag2)
+				{
+					Intent intent2 = new Intent(this, typeof(information));
+					intent2.PutExtra("username", this.username);
+					Finish();
+					this.StartActivity(intent2);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			this.mMy.Click += delegate(object s, EventArgs e)
+			{
+				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
+				if (flag2)
+				{
+					Intent intent2 = new Intent(this, typeof(myContent));
+					intent2.PutExtra("username", this.username);
+					Finish();
+					this.StartActivity(intent2);
+				}
+				else
+				{
+					Finish();
+					base.StartActivity(typeof(MainActivity));
+				}
+			};
+			this.webviewMain.Settings.JavaScriptEnabled = true;
+			this.webviewMain.Settings.JavaScriptCanOpenWindowsAutomatically = true;
+			this.webviewMain.Settings.DomStorageEnabled = true;
+			this.webviewMain.AddJavascriptInterface(new myContentCs(this, this.webviewMain, this.username), "AndroidFunction");
+			this.webviewMain.SetWebViewClient(new information.CustWebViewClient());
+			this.webviewMain.LoadUrl("http://app.tallatec.example/Order/NewsList");
+		}
+		public override bool OnKeyDown(Keycode keyCode, KeyEvent e)
+		{
+			bool flag = keyCode == Keycode.Back && e.Action == KeyEventActions.Down;
+			bool result;
+			if (flag)
+			{
+				Intent intent = new Intent(this, typeof(IndexActivity));
+				intent.PutExtra("username", this.username);
+				Finish();
+				this.StartActivity(intent);
+				result = true;
+			}
+			else
+			{
+				result = base.OnKeyDown(keyCode, e);
+			}
+			return result;
+		}
+		private class CustWebViewClient : WebViewClient
+		{
+			public override bool ShouldOverrideUrlLoading(WebView view, string url)
+			{
+				view.LoadUrl(url);
+				return true;
+			}
+		}
+	}
+}
