@@ -28,7 +28,7 @@ namespace Daldalin.Bespeak
 
 			webview.Settings.JavaScriptEnabled=true;    // 启用JS脚本
 			webview.Settings.DomStorageEnabled=true;
-			webview.AddJavascriptInterface(new tiaozhuanInterface (this, webview), "AndroidFunction");
+			webview.AddJavascriptInterface(new BmapInterface (this, webview), "AndroidFunction");
 			webview.SetWebViewClient(new CustWebViewClient());
 			webview.LoadUrl("http://app.orderdesk.example/Order/Newpassword");
 		}

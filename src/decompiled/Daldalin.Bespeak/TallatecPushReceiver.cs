@@ -6,6 +6,7 @@ using System;
 namespace Daldalin.Bespeak
 {
 	[BroadcastReceiver]
+	[Android.App.IntentFilter(new string[] { JPushInterface.ActionRegistrationId, JPushInterface.ActionMessageReceived, JPushInterface.ActionNotificationReceived, JPushInterface.ActionNotificationOpened, JPushInterface.ActionRichpushCallback, JPushInterface.ActionConnectionChange }, Categories = new string[] { "Daldalin.Bespeak" })]
 	public class TallatecPushReceiver : BroadcastReceiver
 	{
 		public override void OnReceive(Context context, Intent intent)
