@@ -36,11 +36,11 @@ namespace Android.App
 			Type layout = app.GetTypes().First(t => t.Name == "Layout" && t.DeclaringType?.Name == "Resource");
 			Type ids = layout.DeclaringType.GetNestedType("Id");
 			string name = layout.GetFields().First(f => (int)f.GetValue(null) == layoutResId).Name;
+			Assembly host = typeof(View).Assembly;
 			XNamespace android = "http://schemas.android.com/apk/res/android";
 			views.Clear();
 			foreach (XElement element in XDocument.Load(Path.Combine(Path.GetDirectoryName(app.Location), "Resources", "layout", name + ".axml")).Root.DescendantsAndSelf())
 			{
-				Assembly host = typeof(View).Assembly;
 				Type type = host.GetType("Android.Widget." + element.Name.LocalName) ?? host.GetType("Android.Webkit." + element.Name.LocalName);
 				View view = (View)Activator.CreateInstance(type);
 				string id = (string)element.Attribute(android + "id");

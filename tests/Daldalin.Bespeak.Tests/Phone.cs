@@ -38,13 +38,12 @@ static class Phone
 		Preferences.Edit().Clear().Commit();
 	}
 
-	public static Activity Start(Type activity, params string[] extras)
+	public static void Start(Type activity, params string[] extras)
 	{
 		Intent intent = new Intent(App, activity);
 		for (int i = 0; i < extras.Length; i += 2)
 			intent.PutExtra(extras[i], extras[i + 1]);
 		App.StartActivity(intent);
-		return Top;
 	}
 
 	public static T View<T>(int id) where T : View => Top.FindViewById<T>(id);
