@@ -20,15 +20,14 @@ namespace Android.Views
 
 	public enum Keycode { Back = 4 }
 
-	public enum KeyEventActions { Down = 0, Up = 1 }
+	public enum KeyEventActions { Down = 0 }
 
 	[Flags]
 	public enum GravityFlags { Center = 17 }
 
 	public class KeyEvent : Java.Lang.Object
 	{
-		public KeyEvent(KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
+		public KeyEvent(KeyEventActions action, Keycode code) { Action = action; }
 		public KeyEventActions Action { get; }
-		public Keycode KeyCode { get; }
 	}
 }

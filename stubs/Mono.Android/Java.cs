@@ -25,7 +25,7 @@ namespace Java.Util
 		public Date() : this(DateTimeOffset.Now.ToUnixTimeMilliseconds()) { }
 		public Date(long time) { Time = time; }
 		// Milliseconds since 1970-01-01 UTC.
-		public long Time { get; set; }
+		public long Time { get; }
 	}
 }
 
