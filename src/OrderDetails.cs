@@ -104,7 +104,7 @@ namespace Daldalin.Bespeak
 
 			public override bool ShouldOverrideUrlLoading (WebView view, string url)
 			{
-				view.LoadUrl(url);//这个是替换连接用的。改后始终记录活动页面
+				Common.LoadUrl(view, url);//这个是替换连接用的。改后始终记录活动页面
 				return true;
 			}
 		}

@@ -10,7 +10,7 @@ using Android.Widget;
 Assembly app = Assembly.Load("Daldalin.Bespeak");
 FieldInfo[] ids = app.GetTypes().First(t => t.Name == "Id" && t.DeclaringType?.Name == "Resource").GetFields();
 Application phone = Application.Context;
-int toastsShown = 0;
+int toastsShown = 0, browsed = 0;
 
 phone.StartActivity(app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true));
 Show();
@@ -72,4 +72,7 @@ void Show()
 	foreach (string toast in phone.Toasts.Skip(toastsShown))
 		Console.WriteLine("  toast: " + toast);
 	toastsShown = phone.Toasts.Count;
+	foreach (string address in phone.Browsed.Skip(browsed))
+		Console.WriteLine("  browser: " + address);
+	browsed = phone.Browsed.Count;
 }

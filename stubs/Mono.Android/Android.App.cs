@@ -9,10 +9,12 @@ namespace Android.App
 {
 	public class Application : Android.Content.Context
 	{
-		// The device's one application context: the running activities (top last), the preferences and the toasts shown.
+		// The device's one application context: the running activities (top last), the preferences, the toasts shown
+		// and the addresses handed to the browser.
 		public static Application Context { get; } = new Application();
 		public List<Activity> Activities { get; } = new List<Activity>();
 		public List<string> Toasts { get; } = new List<string>();
+		public List<string> Browsed { get; } = new List<string>();
 		internal readonly Dictionary<string, ISharedPreferences> Preferences = new Dictionary<string, ISharedPreferences>();
 	}
 
@@ -43,6 +45,7 @@ namespace Android.App
 			{
 				Type type = host.GetType("Android.Widget." + element.Name.LocalName) ?? host.GetType("Android.Webkit." + element.Name.LocalName);
 				View view = (View)Activator.CreateInstance(type);
+				view.Context = this;
 				string id = (string)element.Attribute(android + "id");
 				if (id != null)
 					view.Id = (int)ids.GetField(id.Substring("@+id/".Length)).GetValue(null);

@@ -20,8 +20,14 @@ namespace Android.Content
 		public void StartActivity(Type type) => StartActivity(new Intent(this, type));
 
 		// Creates the activity named by the intent, puts it on top, then OnCreate and OnResume; the one it covers pauses.
+		// An address to view, named by no activity, goes to the browser.
 		public void StartActivity(Intent intent)
 		{
+			if (intent.Component == null && intent.Action == Intent.ActionView)
+			{
+				Application.Context.Browsed.Add(intent.Data.ToString());
+				return;
+			}
 			List<Activity> stack = Application.Context.Activities;
 			Activity activity = (Activity)Activator.CreateInstance(intent.Component);
 			activity.Intent = intent;
@@ -52,9 +58,12 @@ namespace Android.Content
 	public class Intent : Java.Lang.Object
 	{
 		public Intent(Context packageContext, Type type) { Component = type; }
+		public const string ActionView = "android.intent.action.VIEW";
 		public Intent(string action) { Action = action; }
+		public Intent(string action, Android.Net.Uri uri) { Action = action; Data = uri; }
 		public Type Component { get; }
 		public string Action { get; set; }
+		public Android.Net.Uri Data { get; }
 		public ActivityFlags Flags { get; private set; }
 		public Bundle Extras { get; } = new Bundle();
 		public Intent PutExtra(string name, string value) { Extras.PutString(name, value); return this; }

@@ -4,6 +4,7 @@ namespace Android.Views
 	public class View : Java.Lang.Object
 	{
 		public int Id { get; set; }
+		public Android.Content.Context Context { get; internal set; }
 		public ViewStates Visibility { get; set; } = ViewStates.Visible;
 		public event EventHandler Click;
 

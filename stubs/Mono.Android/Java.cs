@@ -22,7 +22,9 @@ namespace Java.Util
 {
 	public class Date : Java.Lang.Object
 	{
-		public Date() : this(DateTimeOffset.Now.ToUnixTimeMilliseconds()) { }
+		// The device's clock, which a test may set.
+		public static Func<DateTimeOffset> Clock = () => DateTimeOffset.Now;
+		public Date() : this(Clock().ToUnixTimeMilliseconds()) { }
 		public Date(long time) { Time = time; }
 		// Milliseconds since 1970-01-01 UTC.
 		public long Time { get; }

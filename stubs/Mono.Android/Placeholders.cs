@@ -1,6 +1,5 @@
 // Stands in for the Android host: namespaces that the app only imports, one empty type each.
 namespace Android.Runtime { public class JNIEnv { } }
-namespace Android.Net { public class ConnectivityManager { } }
 namespace Android.Net.Http { public class AndroidHttpClient { } }
 namespace Android.Text { public class TextUtils { } }
 namespace Android.Util { public class Log { } }

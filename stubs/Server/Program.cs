@@ -8,9 +8,10 @@ string dataFile = Path.Combine(AppContext.BaseDirectory, "data.json");
 Data Read() => JsonSerializer.Deserialize<Data>(File.ReadAllText(dataFile), new JsonSerializerOptions(JsonSerializerDefaults.Web));
 
 // The account name when name and password match an account, else an empty body.
-app.MapGet("/Home/CheckBesLog", (HttpRequest request) =>
+app.MapPost("/Home/CheckBesLog", async (HttpRequest request) =>
 {
-	string name = request.Query["AccountName"], password = request.Query["AccountPassword"];
+	IFormCollection form = await request.ReadFormAsync();
+	string name = form["AccountName"], password = form["AccountPassword"];
 	return Read().Accounts.Any(a => a.Name == name && a.Password == password) ? name : string.Empty;
 });
 

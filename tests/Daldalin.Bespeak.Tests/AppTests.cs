@@ -38,6 +38,9 @@ public class AppTests
 		Tap(Resource.Id.btn_login);
 		Assert.Equal("用户名或密码不正确!", App.Toasts.Last());
 		View<EditText>(Resource.Id.password).Text = "123456";
+		Offline(() => Tap(Resource.Id.btn_login));
+		Assert.Equal(new[] { "用户名或密码不正确!", "用户名或密码不正确!" }, App.Toasts.Skip(1));
+		Assert.IsType<MainActivity>(Top);
 		Tap(Resource.Id.btn_login);
 		Assert.Equal("登录成功", App.Toasts.Last());
 		Assert.Equal("lihua", Preferences.GetString("username", null));
@@ -58,6 +61,8 @@ public class AppTests
 		Tap(Resource.Id.orderTrace);
 		Assert.IsType<OrderDetails>(Top);
 		Assert.Equal("http://app.orderdesk.example/Order/OrderDetail1?OrderId=B20261209002", Web.Url);
+		Offline(() => Start(typeof(IndexActivity)));
+		Assert.Equal(ViewStates.Visible, View<View>(Resource.Id.placeOrder).Visibility);
 
 		LogIn("wangfang", "654321");
 		Assert.Equal("旧衣物", View<TextView>(Resource.Id.ResourceType).Text);
@@ -146,6 +151,15 @@ public class AppTests
 			Assert.IsType(opens, Top);
 			Assert.Equal("lihua", Top.Intent.GetStringExtra("username"));
 		}
+		// A link off the app's sites leaves the pages that reach the app for the browser.
+		foreach (Type screen in new[] { typeof(Order), typeof(OrderDetails), typeof(information), typeof(myContent), typeof(Password) })
+		{
+			Start(screen, "username", "lihua");
+			string page = Web.Url;
+			Web.FollowLink("http://example.org/");
+			Assert.Equal(page, Web.Url);
+			Assert.Equal("http://example.org/", App.Browsed.Last());
+		}
 		foreach (string call in new[] { "LogOff()", "TiaoZhuan('login')" })
 		{
 			LogIn("lihua", "123456");
@@ -183,6 +197,18 @@ public class AppTests
 		Assert.IsType<IndexActivity>(Top);
 		Assert.True(Back());
 		Assert.Empty(App.Activities);
+
+		// A press in the afternoon after one in the morning asks again.
+		try
+		{
+			Java.Util.Date.Clock = () => new DateTimeOffset(DateTime.Today.AddHours(10));
+			LogIn("lihua", "123456");
+			Back();
+			Java.Util.Date.Clock = () => new DateTimeOffset(DateTime.Today.AddHours(14));
+			Assert.True(Back());
+			Assert.IsType<IndexActivity>(Top);
+		}
+		finally { Java.Util.Date.Clock = () => DateTimeOffset.Now; }
 
 		foreach (Type screen in new[] { typeof(MainActivity), typeof(Order), typeof(OrderList), typeof(UnOrderList), typeof(OrderDetail), typeof(OrderDetails), typeof(Market), typeof(information), typeof(myContent), typeof(GiftExchange), typeof(Password), typeof(Register) })
 		{

@@ -19,16 +19,32 @@ static class Phone
 
 	static Phone()
 	{
-		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-		free.Start();
-		string url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port;
-		free.Stop();
+		string url = "http://127.0.0.1:" + FreePort();
 		MethodInfo server = Assembly.Load("Server").EntryPoint;
 		new Thread(() => server.Invoke(null, new object[] { new[] { "--urls", url, "--Logging:LogLevel:Default=Warning" } })) { IsBackground = true }.Start();
 		HttpClient.DefaultProxy = new WebProxy(url);
 		for (int tries = 0; ; tries++)
 			try { new TcpClient("127.0.0.1", new Uri(url).Port).Dispose(); break; }
 			catch (SocketException) when (tries < 100) { Thread.Sleep(100); }
+	}
+
+	static int FreePort()
+	{
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		int port = ((IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
+		return port;
+	}
+
+	// Runs the action with the web services out of reach, as on a phone without a network.
+	public static void Offline(Action action)
+	{
+		WebProxy proxy = (WebProxy)HttpClient.DefaultProxy;
+		Uri server = proxy.Address;
+		proxy.Address = new Uri("http://127.0.0.1:" + FreePort());
+		try { action(); }
+		finally { proxy.Address = server; }
 	}
 
 	public static void Reset()

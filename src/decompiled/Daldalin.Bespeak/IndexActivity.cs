@@ -45,7 +45,14 @@ namespace Daldalin.Bespeak
 				this.getOrderInfo = new GetGPS();
 				this.username = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private).GetString("username", string.Empty);
 				JPushInterface.SetAlias(this.Application, this.username, null);
-				this.result = this.getOrderInfo.getNewOrder(this.username);
+				try
+				{
+					this.result = this.getOrderInfo.getNewOrder(this.username);
+				}
+				catch (System.ServiceModel.CommunicationException)
+				{
+					this.result = "false";
+				}
 				bool flag2 = this.result != "false";
 				if (flag2)
 				{
@@ -239,7 +246,7 @@ namespace Daldalin.Bespeak
 		}
 		public override bool OnKeyDown(Keycode keyCode, KeyEvent e)
 		{
-			SimpleDateFormat dateFormat = new SimpleDateFormat("yyyy-MM-dd hh:mm:ss");
+			SimpleDateFormat dateFormat = new SimpleDateFormat("yyyy-MM-dd HH:mm:ss");
 			Java.Util.Date currentDate = dateFormat.Parse(dateFormat.Format(new Java.Util.Date()));
 			bool flag = keyCode == Keycode.Back && e.Action == KeyEventActions.Down;
 			bool result;

@@ -13,24 +13,36 @@ namespace Daldalin.Bespeak
 		{
             string responseString = string.Concat(new string[]
 				{
-					"http://app.tallatec.example/Home/CheckBesLog?AccountName=",
+					"AccountName=",
 					Uri.EscapeDataString(name.Trim()),
 					"&AccountPassword=",
 					Uri.EscapeDataString(pwd.Trim())
 				});
-			Uri uri = new Uri(responseString);
+			Uri uri = new Uri("http://app.tallatec.example/Home/CheckBesLog");
 			HttpWebRequest request = WebRequest.Create(uri) as HttpWebRequest;
 			request.ContentType = "application/x-www-form-urlencoded";
-			request.Method = "GET";
+			request.Method = "POST";
 			string result;
-			using (WebResponse response = request.GetResponse())
+			try
 			{
-				using (Stream streamReceive = response.GetResponseStream())
+				byte[] body = Encoding.UTF8.GetBytes(responseString);
+				using (Stream streamSend = request.GetRequestStream())
 				{
-					StreamReader sr = new StreamReader(streamReceive, Encoding.UTF8);
-					string text = sr.ReadToEnd();
-					result = text;
+					streamSend.Write(body, 0, body.Length);
 				}
+				using (WebResponse response = request.GetResponse())
+				{
+					using (Stream streamReceive = response.GetResponseStream())
+					{
+						StreamReader sr = new StreamReader(streamReceive, Encoding.UTF8);
+						string text = sr.ReadToEnd();
+						result = text;
+					}
+				}
+			}
+			catch (WebException)
+			{
+				result = string.Empty;
 			}
 			return result;
 		}

@@ -134,7 +134,7 @@ namespace Daldalin.Bespeak
 		{
 			public override bool ShouldOverrideUrlLoading(WebView view, string url)
 			{
-				view.LoadUrl(url);
+				Common.LoadUrl(view, url);
 				return true;
 			}
 		}

@@ -33,6 +33,19 @@ namespace Daldalin.Bespeak
 			string userName = settings.GetString("username", string.Empty);
 			return userName;
 		}
+		//本应用网站的网页在网页视图里打开，其他网址交给浏览器，使AndroidFunction接口只对本应用的网页开放
+		public static void LoadUrl(Android.Webkit.WebView view, string url)
+		{
+			string host = new System.Uri(url).Host;
+			if (host == "app.orderdesk.example" || host == "app.tallatec.example")
+			{
+				view.LoadUrl(url);
+			}
+			else
+			{
+				view.Context.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(url)));
+			}
+		}
 		public Common()
 		{
 		}
