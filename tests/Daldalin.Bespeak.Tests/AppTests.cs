@@ -199,6 +199,7 @@ public class AppTests
 		Assert.Empty(App.Activities);
 
 		// A press in the afternoon after one in the morning asks again.
+		Func<DateTimeOffset> clock = Java.Util.Date.Clock;
 		try
 		{
 			Java.Util.Date.Clock = () => new DateTimeOffset(DateTime.Today.AddHours(10));
@@ -208,7 +209,7 @@ public class AppTests
 			Assert.True(Back());
 			Assert.IsType<IndexActivity>(Top);
 		}
-		finally { Java.Util.Date.Clock = () => DateTimeOffset.Now; }
+		finally { Java.Util.Date.Clock = clock; }
 
 		foreach (Type screen in new[] { typeof(MainActivity), typeof(Order), typeof(OrderList), typeof(UnOrderList), typeof(OrderDetail), typeof(OrderDetails), typeof(Market), typeof(information), typeof(myContent), typeof(GiftExchange), typeof(Password), typeof(Register) })
 		{
