@@ -24,11 +24,11 @@ namespace Daldalin.Bespeak
 		{
 			base.RequestWindowFeature(WindowFeatures.NoTitle);
 			base.OnCreate(bundle);
-			this.SetContentView(2130903040);
-			mHomePagerBtn = base.FindViewById<ImageView>(2131034115);
-			mIndent = base.FindViewById<ImageView>(2131034116);
-			mRecover = base.FindViewById<ImageView>(2131034117);
-			mMy = base.FindViewById<ImageView>(2131034118);
+			this.SetContentView(Resource.Layout.GiftExchange);
+			mHomePagerBtn = base.FindViewById<ImageView>(Resource.Id.imageView3);
+			mIndent = base.FindViewById<ImageView>(Resource.Id.imageView4);
+			mRecover = base.FindViewById<ImageView>(Resource.Id.imageView5);
+			mMy = base.FindViewById<ImageView>(Resource.Id.imageView6);
 			mHomePagerBtn.Click += delegate(object s, EventArgs e)
 			{
 				bool flag = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
@@ -100,8 +100,8 @@ namespace Daldalin.Bespeak
 			{
 				this.username = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private).GetString("username", string.Empty);
 			}
-			ImageView imgback = base.FindViewById<ImageView>(2131034115);
-			this.webviewMain = base.FindViewById<WebView>(2131034112);
+			ImageView imgback = base.FindViewById<ImageView>(Resource.Id.imageView3);
+			this.webviewMain = base.FindViewById<WebView>(Resource.Id.webSmall);
 			this.webviewMain.Settings.JavaScriptEnabled = true;
 			this.webviewMain.Settings.DomStorageEnabled = true;
 			this.webviewMain.SetWebViewClient(new GiftExchange.CustWebViewClient());

@@ -30,15 +30,15 @@ namespace Daldalin.Bespeak
 		{
 			base.RequestWindowFeature(WindowFeatures.NoTitle);
 			base.OnCreate(bundle);
-			this.SetContentView(2130903041);
-			this.BespeakTime = base.FindViewById<TextView>(2131034138);
-			this.ResourceType = base.FindViewById<TextView>(2131034139);
-			RelativeLayout orderTrace = base.FindViewById<RelativeLayout>(2131034137);
-			RelativeLayout placeOrder = base.FindViewById<RelativeLayout>(2131034141);
-			this.relativeLayout4 = base.FindViewById<RelativeLayout>(2131034135);
+			this.SetContentView(Resource.Layout.Index);
+			this.BespeakTime = base.FindViewById<TextView>(Resource.Id.BespeakTime);
+			this.ResourceType = base.FindViewById<TextView>(Resource.Id.ResourceType);
+			RelativeLayout orderTrace = base.FindViewById<RelativeLayout>(Resource.Id.orderTrace);
+			RelativeLayout placeOrder = base.FindViewById<RelativeLayout>(Resource.Id.placeOrder);
+			this.relativeLayout4 = base.FindViewById<RelativeLayout>(Resource.Id.relativeLayout4);
 			placeOrder.Visibility = ViewStates.Visible;
 			orderTrace.Visibility = ViewStates.Gone;
-			TextView orderState = base.FindViewById<TextView>(2131034140);
+			TextView orderState = base.FindViewById<TextView>(Resource.Id.orderState);
 			bool flag = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
 			if (flag)
 			{
@@ -94,13 +94,13 @@ namespace Daldalin.Bespeak
 					orderTrace.Visibility = ViewStates.Gone;
 				}
 			}
-			RelativeLayout relativeLayout = base.FindViewById<RelativeLayout>(2131034124);
-			RelativeLayout relativeLayout2 = base.FindViewById<RelativeLayout>(2131034127);
-			RelativeLayout relativeLayout3 = base.FindViewById<RelativeLayout>(2131034130);
-			this.mHomePagerBtn = base.FindViewById<ImageView>(2131034115);
-			this.mIndent = base.FindViewById<ImageView>(2131034116);
-			this.mRecover = base.FindViewById<ImageView>(2131034117);
-			this.mMy = base.FindViewById<ImageView>(2131034118);
+			RelativeLayout relativeLayout = base.FindViewById<RelativeLayout>(Resource.Id.relativeLayout);
+			RelativeLayout relativeLayout2 = base.FindViewById<RelativeLayout>(Resource.Id.relativeLayout2);
+			RelativeLayout relativeLayout3 = base.FindViewById<RelativeLayout>(Resource.Id.relativeLayout3);
+			this.mHomePagerBtn = base.FindViewById<ImageView>(Resource.Id.imageView3);
+			this.mIndent = base.FindViewById<ImageView>(Resource.Id.imageView4);
+			this.mRecover = base.FindViewById<ImageView>(Resource.Id.imageView5);
+			this.mMy = base.FindViewById<ImageView>(Resource.Id.imageView6);
 			this.mHomePagerBtn.Click += delegate(object s, EventArgs e)
 			{
 				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);

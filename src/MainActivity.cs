@@ -29,12 +29,12 @@ namespace Daldalin.Bespeak
 		{
 			base.RequestWindowFeature(WindowFeatures.NoTitle);
 			base.OnCreate(bundle);
-			this.SetContentView(2130903043);
-			this.userName = base.FindViewById<EditText>(2131034148);
-			this.password = base.FindViewById<EditText>(2131034150);
-			this.btn_login = base.FindViewById<Button>(2131034151);
-			this.register = base.FindViewById<TextView>(2131034152);
-			this.textView = base.FindViewById<TextView>(2131034153);
+			this.SetContentView(Resource.Layout.Login);
+			this.userName = base.FindViewById<EditText>(Resource.Id.userName);
+			this.password = base.FindViewById<EditText>(Resource.Id.password);
+			this.btn_login = base.FindViewById<Button>(Resource.Id.btn_login);
+			this.register = base.FindViewById<TextView>(Resource.Id.register);
+			this.textView = base.FindViewById<TextView>(Resource.Id.textView);
 			this.textView.Click += delegate(object sender, EventArgs e)
 			{
 				Intent intent = new Intent(this, typeof(Password));

@@ -29,7 +29,7 @@ namespace Daldalin.Bespeak
 			base.OnCreate (bundle);
 			RequestWindowFeature(WindowFeatures.NoTitle); 
 			base.OnCreate (bundle);
-			SetContentView (2130903042);
+			SetContentView (Resource.Layout.information);
 
 			if(Common.JudgeUserState(this).Equals(true)){
 				//获得从登陆传过来的username

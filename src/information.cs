@@ -24,7 +24,7 @@ namespace Daldalin.Bespeak
 			base.OnCreate(bundle);
 			this.RequestWindowFeature(WindowFeatures.NoTitle);
 			base.OnCreate(bundle);
-			this.SetContentView(2130903042);
+			this.SetContentView(Resource.Layout.information);
 			bool flag = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
 			if (flag)
 			{
@@ -36,11 +36,11 @@ namespace Daldalin.Bespeak
 				Finish();
 				base.StartActivity(typeof(MainActivity));
 			}
-			this.webviewMain = base.FindViewById<WebView>(2131034112);
-			this.mHomePagerBtn = base.FindViewById<ImageView>(2131034115);
-			this.mIndent = base.FindViewById<ImageView>(2131034116);
-			this.mRecover = base.FindViewById<ImageView>(2131034117);
-			this.mMy = base.FindViewById<ImageView>(2131034118);
+			this.webviewMain = base.FindViewById<WebView>(Resource.Id.webSmall);
+			this.mHomePagerBtn = base.FindViewById<ImageView>(Resource.Id.imageView3);
+			this.mIndent = base.FindViewById<ImageView>(Resource.Id.imageView4);
+			this.mRecover = base.FindViewById<ImageView>(Resource.Id.imageView5);
+			this.mMy = base.FindViewById<ImageView>(Resource.Id.imageView6);
 			this.mHomePagerBtn.Click += delegate(object s, EventArgs e)
 			{
 				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
