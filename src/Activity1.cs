@@ -78,9 +78,7 @@ namespace Daldalin.Bespeak
             [Export, JavascriptInterface]
             public void ShowToast()
             {
-                string toastString = "";
-                toastString = "JS调用了无参的C#方法";
-                Toast.MakeText(_Context, toastString, ToastLength.Long).Show();
+                Toast.MakeText(_Context, "JS调用了无参的C#方法", ToastLength.Long).Show();
             }
             #endregion 名字必须和JavaScript中使用的相同：AndroidFunction
 

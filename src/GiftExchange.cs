@@ -31,8 +31,7 @@ namespace Daldalin.Bespeak
 			mMy = base.FindViewById<ImageView>(Resource.Id.imageView6);
 			mHomePagerBtn.Click += delegate(object s, EventArgs e)
 			{
-				bool flag = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					Intent intent = new Intent(this, typeof(IndexActivity));
 					intent.PutExtra("username", username);
@@ -47,8 +46,7 @@ namespace Daldalin.Bespeak
 			};
 			mIndent.Click += delegate(object s, EventArgs e)
 			{
-				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag2)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					Intent intent = new Intent(this, typeof(OrderList));
 					intent.PutExtra("username", username);
@@ -63,8 +61,7 @@ namespace Daldalin.Bespeak
 			};
 			mRecover.Click += delegate(object s, EventArgs e)
 			{
-				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag2)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					Intent intent = new Intent(this, typeof(information));
 					intent.PutExtra("username", username);
@@ -79,8 +76,7 @@ namespace Daldalin.Bespeak
 			};
 			mMy.Click += delegate(object s, EventArgs e)
 			{
-				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag2)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					Intent intent = new Intent(this, typeof(myContent));
 					intent.PutExtra("username", username);
@@ -93,10 +89,8 @@ namespace Daldalin.Bespeak
 					base.StartActivity(typeof(MainActivity));
 				}
 			};
-			Intent intent2 = base.Intent;
-			this.username = intent2.GetStringExtra("username");
-			bool flag = string.IsNullOrEmpty(this.username);
-			if (flag)
+			this.username = base.Intent.GetStringExtra("username");
+			if (string.IsNullOrEmpty(this.username))
 			{
 				this.username = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private).GetString("username", string.Empty);
 			}
@@ -104,7 +98,7 @@ namespace Daldalin.Bespeak
 			this.webviewMain = base.FindViewById<WebView>(Resource.Id.webSmall);
 			this.webviewMain.Settings.JavaScriptEnabled = true;
 			this.webviewMain.Settings.DomStorageEnabled = true;
-			this.webviewMain.SetWebViewClient(new GiftExchange.CustWebViewClient());
+			this.webviewMain.SetWebViewClient(new CustWebViewClient());
 			this.webviewMain.LoadUrl("http://app.tallatec.example/Order/Integral_exchange?AccountName=" + this.username);
 			imgback.Click += delegate(object sender, EventArgs e)
 			{
@@ -114,20 +108,17 @@ namespace Daldalin.Bespeak
 		}
 		public override bool OnKeyDown(Keycode keyCode, KeyEvent e)
 		{
-			bool flag = keyCode == Keycode.Back && e.Action == KeyEventActions.Down;
-			bool result;
-			if (flag)
+			if (keyCode == Keycode.Back && e.Action == KeyEventActions.Down)
 			{
 				Intent intent = new Intent(this, typeof(IndexActivity));
 				Finish();
 				this.StartActivity(intent);
-				result = true;
+				return true;
 			}
 			else
 			{
-				result = base.OnKeyDown(keyCode, e);
+				return base.OnKeyDown(keyCode, e);
 			}
-			return result;
 		}
 		private class CustWebViewClient : WebViewClient
 		{

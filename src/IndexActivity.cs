@@ -39,8 +39,7 @@ namespace Daldalin.Bespeak
 			placeOrder.Visibility = ViewStates.Visible;
 			orderTrace.Visibility = ViewStates.Gone;
 			TextView orderState = base.FindViewById<TextView>(Resource.Id.orderState);
-			bool flag = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-			if (flag)
+			if (Common.JudgeUserState(this).Equals(true))
 			{
 				this.getOrderInfo = new GetGPS();
 				this.username = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private).GetString("username", string.Empty);
@@ -53,8 +52,7 @@ namespace Daldalin.Bespeak
 				{
 					this.result = "false";
 				}
-				bool flag2 = this.result != "false";
-				if (flag2)
+				if (this.result != "false")
 				{
 					string[] results = this.result.Split(new char[]{';'});
 					this.BespeakTime.Text = results[0];
@@ -66,8 +64,7 @@ namespace Daldalin.Bespeak
 						Finish();
 						this.StartActivity(intent);
 					};
-					bool flag3 = results[2].Length > 7;
-					if (flag3)
+					if (results[2].Length > 7)
 					{
 						this.ResourceType.Text = results[2].Substring(0, 7) + "...";
 					}
@@ -76,8 +73,7 @@ namespace Daldalin.Bespeak
 						this.ResourceType.Text = results[2];
 					}
 					string orderstate = this.getOrderInfo.getOrderState(this.username);
-					bool flag4 = orderstate == "1";
-					if (flag4)
+					if (orderstate == "1")
 					{
 						orderState.Text = "待回收";
 					}
@@ -103,8 +99,7 @@ namespace Daldalin.Bespeak
 			this.mMy = base.FindViewById<ImageView>(Resource.Id.imageView6);
 			this.mHomePagerBtn.Click += delegate(object s, EventArgs e)
 			{
-				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag4)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					Intent intent = new Intent(this, typeof(IndexActivity));
 					intent.PutExtra("username", this.username);
@@ -119,8 +114,7 @@ namespace Daldalin.Bespeak
 			};
 			this.mIndent.Click += delegate(object s, EventArgs e)
 			{
-				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag4)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					Intent intent = new Intent(this, typeof(OrderList));
 					intent.PutExtra("username", this.username);
@@ -135,8 +129,7 @@ namespace Daldalin.Bespeak
 			};
 			this.mRecover.Click += delegate(object s, EventArgs e)
 			{
-				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag4)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					Intent intent = new Intent(this, typeof(information));
 					intent.PutExtra("username", this.username);
@@ -151,8 +144,7 @@ namespace Daldalin.Bespeak
 			};
 			this.mMy.Click += delegate(object s, EventArgs e)
 			{
-				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag4)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					Intent intent = new Intent(this, typeof(myContent));
 					intent.PutExtra("username", this.username);
@@ -167,8 +159,7 @@ namespace Daldalin.Bespeak
 			};
 			this.relativeLayout4.Click += delegate(object sender, EventArgs e)
 			{
-				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag4)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					this.username = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private).GetString("username", string.Empty);
 					Intent intent = new Intent(this, typeof(UnOrderList));
@@ -184,8 +175,7 @@ namespace Daldalin.Bespeak
 			};
 			relativeLayout.Click += delegate(object sender, EventArgs e)
 			{
-				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag4)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					this.username = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private).GetString("username", string.Empty);
 					Intent intent = new Intent(this, typeof(Order));
@@ -201,8 +191,7 @@ namespace Daldalin.Bespeak
 			};
 			relativeLayout2.Click += delegate(object sender, EventArgs e)
 			{
-				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag4)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					this.username = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private).GetString("username", string.Empty);
 					Intent intent = new Intent(this, typeof(GiftExchange));
@@ -218,8 +207,7 @@ namespace Daldalin.Bespeak
 			};
 			relativeLayout3.Click += delegate(object sender, EventArgs e)
 			{
-				bool flag4 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag4)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					this.username = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private).GetString("username", string.Empty);
 					Intent intent = new Intent(this, typeof(Market));
@@ -248,12 +236,9 @@ namespace Daldalin.Bespeak
 		{
 			SimpleDateFormat dateFormat = new SimpleDateFormat("yyyy-MM-dd HH:mm:ss");
 			Java.Util.Date currentDate = dateFormat.Parse(dateFormat.Format(new Java.Util.Date()));
-			bool flag = keyCode == Keycode.Back && e.Action == KeyEventActions.Down;
-			bool result;
-			if (flag)
+			if (keyCode == Keycode.Back && e.Action == KeyEventActions.Down)
 			{
-				bool flag2 = currentDate.Time - this.mExitTime > 2000L;
-				if (flag2)
+				if (currentDate.Time - this.mExitTime > 2000L)
 				{
 					Toast.MakeText(this.ApplicationContext, "再按一次退出", ToastLength.Short).Show();
 					this.mExitTime = dateFormat.Parse(dateFormat.Format(new Java.Util.Date())).Time;
@@ -262,13 +247,12 @@ namespace Daldalin.Bespeak
 				{
 					Finish();
 				}
-				result = true;
+				return true;
 			}
 			else
 			{
-				result = base.OnKeyDown(keyCode, e);
+				return base.OnKeyDown(keyCode, e);
 			}
-			return result;
 		}
 	}
 }

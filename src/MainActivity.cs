@@ -51,8 +51,7 @@ namespace Daldalin.Bespeak
 				this.CheckLogin = new GetGPS();
 				this.userNameValue = this.userName.Text.ToString();
 				this.passwordValue = this.password.Text.ToString();
-				bool flag = string.IsNullOrEmpty(this.userNameValue) || string.IsNullOrEmpty(this.passwordValue);
-				if (flag)
+				if (string.IsNullOrEmpty(this.userNameValue) || string.IsNullOrEmpty(this.passwordValue))
 				{
 					this.toast = Toast.MakeText(this, "用户名或密码不能为空!", ToastLength.Long);
 					this.toast.SetGravity(GravityFlags.Center, 0, 0);
@@ -63,8 +62,7 @@ namespace Daldalin.Bespeak
 					ISharedPreferences settings = this.GetSharedPreferences("Daldalin.Bespeak", FileCreationMode.Private);
 					loginPost login = new loginPost();
 					string result = login.login(this.userNameValue, this.passwordValue);
-					bool flag2 = !string.IsNullOrEmpty(result);
-					if (flag2)
+					if (!string.IsNullOrEmpty(result))
 					{
 						SimpleDateFormat dateFormat = new SimpleDateFormat("yyyy-MM-dd HH:mm:ss");
 						string loginDate = dateFormat.Format(new Java.Util.Date());
@@ -89,20 +87,17 @@ namespace Daldalin.Bespeak
 		}
 		public override bool OnKeyDown(Keycode keyCode, KeyEvent e)
 		{
-			bool flag = keyCode == Keycode.Back && e.Action == KeyEventActions.Down;
-			bool result;
-			if (flag)
+			if (keyCode == Keycode.Back && e.Action == KeyEventActions.Down)
 			{
 				Intent intent = new Intent(this, typeof(IndexActivity));
 				Finish();
 				this.StartActivity(intent);
-				result = true;
+				return true;
 			}
 			else
 			{
-				result = base.OnKeyDown(keyCode, e);
+				return base.OnKeyDown(keyCode, e);
 			}
-			return result;
 		}
 	}
 }

@@ -25,11 +25,9 @@ namespace Daldalin.Bespeak
 			this.RequestWindowFeature(WindowFeatures.NoTitle);
 			base.OnCreate(bundle);
 			this.SetContentView(Resource.Layout.information);
-			bool flag = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-			if (flag)
+			if (Common.JudgeUserState(this).Equals(true))
 			{
-				Intent intent = base.Intent;
-				this.username = intent.GetStringExtra("username");
+				this.username = base.Intent.GetStringExtra("username");
 			}
 			else
 			{
@@ -43,8 +41,7 @@ namespace Daldalin.Bespeak
 			this.mMy = base.FindViewById<ImageView>(Resource.Id.imageView6);
 			this.mHomePagerBtn.Click += delegate(object s, EventArgs e)
 			{
-				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag2)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					Intent intent2 = new Intent(this, typeof(IndexActivity));
 					intent2.PutExtra("username", this.username);
@@ -59,8 +56,7 @@ namespace Daldalin.Bespeak
 			};
 			this.mIndent.Click += delegate(object s, EventArgs e)
 			{
-				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag2)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					Intent intent2 = new Intent(this, typeof(OrderList));
 					intent2.PutExtra("username", this.username);
@@ -75,8 +71,7 @@ namespace Daldalin.Bespeak
 			};
 			this.mRecover.Click += delegate(object s, EventArgs e)
 			{
-				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag2)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					Intent intent2 = new Intent(this, typeof(information));
 					intent2.PutExtra("username", this.username);
@@ -91,8 +86,7 @@ namespace Daldalin.Bespeak
 			};
 			this.mMy.Click += delegate(object s, EventArgs e)
 			{
-				bool flag2 = Daldalin.Bespeak.Common.JudgeUserState(this).Equals(true);
-				if (flag2)
+				if (Common.JudgeUserState(this).Equals(true))
 				{
 					Intent intent2 = new Intent(this, typeof(myContent));
 					intent2.PutExtra("username", this.username);
@@ -109,26 +103,23 @@ namespace Daldalin.Bespeak
 			this.webviewMain.Settings.JavaScriptCanOpenWindowsAutomatically = true;
 			this.webviewMain.Settings.DomStorageEnabled = true;
 			this.webviewMain.AddJavascriptInterface(new myContentCs(this, this.webviewMain, this.username), "AndroidFunction");
-			this.webviewMain.SetWebViewClient(new information.CustWebViewClient());
+			this.webviewMain.SetWebViewClient(new CustWebViewClient());
 			this.webviewMain.LoadUrl("http://app.tallatec.example/Order/NewsList");
 		}
 		public override bool OnKeyDown(Keycode keyCode, KeyEvent e)
 		{
-			bool flag = keyCode == Keycode.Back && e.Action == KeyEventActions.Down;
-			bool result;
-			if (flag)
+			if (keyCode == Keycode.Back && e.Action == KeyEventActions.Down)
 			{
 				Intent intent = new Intent(this, typeof(IndexActivity));
 				intent.PutExtra("username", this.username);
 				Finish();
 				this.StartActivity(intent);
-				result = true;
+				return true;
 			}
 			else
 			{
-				result = base.OnKeyDown(keyCode, e);
+				return base.OnKeyDown(keyCode, e);
 			}
-			return result;
 		}
 		private class CustWebViewClient : WebViewClient
 		{

@@ -15,15 +15,7 @@ namespace Daldalin.Bespeak
 				Java.Util.Date currentDate = dateFormat.Parse(dateFormat.Format(new Java.Util.Date()));
 				long diff = currentDate.Time - loginDates.Time;
 				long hours = diff / 3600000L;
-				bool flag = hours < 48L;
-				bool result;
-				if (flag)
-				{
-					result = true;
-					return result;
-				}
-				result = false;
-				return result;
+				return hours < 48L;
 			}
 			return false;
 		}
