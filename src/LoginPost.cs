@@ -11,7 +11,7 @@ namespace Daldalin.Bespeak
 
 		public  string login(string name, string pwd)
 		{
-            string responseString = string.Concat(new string[]
+            string postData = string.Concat(new string[]
 				{
 					"AccountName=",
 					Uri.EscapeDataString(name.Trim()),
@@ -25,7 +25,7 @@ namespace Daldalin.Bespeak
 			string result;
 			try
 			{
-				byte[] body = Encoding.UTF8.GetBytes(responseString);
+				byte[] body = Encoding.UTF8.GetBytes(postData);
 				using (Stream streamSend = request.GetRequestStream())
 				{
 					streamSend.Write(body, 0, body.Length);
@@ -35,8 +35,7 @@ namespace Daldalin.Bespeak
 					using (Stream streamReceive = response.GetResponseStream())
 					{
 						StreamReader sr = new StreamReader(streamReceive, Encoding.UTF8);
-						string text = sr.ReadToEnd();
-						result = text;
+						result = sr.ReadToEnd();
 					}
 				}
 			}

@@ -12,42 +12,36 @@ namespace Daldalin.Bespeak
 		public override void OnReceive(Context context, Intent intent)
 		{
 			Bundle bundle = intent.Extras;
-			bool flag = JPushInterface.ActionRegistrationId.Equals(intent.Action);
-			if (flag)
+			if (JPushInterface.ActionRegistrationId.Equals(intent.Action))
 			{
-				string text = bundle.GetString(JPushInterface.ExtraRegistrationId);
+				string registrationId = bundle.GetString(JPushInterface.ExtraRegistrationId);
 				return;
 			}
-			bool flag2 = JPushInterface.ActionMessageReceived.Equals(intent.Action);
-			if (flag2)
+			if (JPushInterface.ActionMessageReceived.Equals(intent.Action))
 			{
-				string text2 = bundle.GetString(JPushInterface.ExtraExtra);
+				string extra = bundle.GetString(JPushInterface.ExtraExtra);
 				return;
 			}
-			bool flag3 = JPushInterface.ActionNotificationReceived.Equals(intent.Action);
-			if (flag3)
+			if (JPushInterface.ActionNotificationReceived.Equals(intent.Action))
 			{
-				int num = bundle.GetInt(JPushInterface.ExtraNotificationId);
+				int notificationId = bundle.GetInt(JPushInterface.ExtraNotificationId);
 				return;
 			}
-			bool flag4 = JPushInterface.ActionNotificationOpened.Equals(intent.Action);
-			if (flag4)
+			if (JPushInterface.ActionNotificationOpened.Equals(intent.Action))
 			{
 				JPushInterface.ReportNotificationOpened(context, bundle.GetString(JPushInterface.ExtraMsgId));
-				Intent intent2 = new Intent(context, typeof(IndexActivity));
-				intent2.PutExtras(bundle);
-				intent2.SetFlags(ActivityFlags.NewTask);
-				context.StartActivity(intent2);
+				Intent indexIntent = new Intent(context, typeof(IndexActivity));
+				indexIntent.PutExtras(bundle);
+				indexIntent.SetFlags(ActivityFlags.NewTask);
+				context.StartActivity(indexIntent);
 			}
 			else
 			{
-				bool flag5 = JPushInterface.ActionRichpushCallback.Equals(intent.Action);
-				if (!flag5)
+				if (!JPushInterface.ActionRichpushCallback.Equals(intent.Action))
 				{
-					bool flag6 = JPushInterface.ActionConnectionChange.Equals(intent.Action);
-					if (flag6)
+					if (JPushInterface.ActionConnectionChange.Equals(intent.Action))
 					{
-						bool flag7 = intent.GetBooleanExtra(JPushInterface.ExtraConnectionChange, false);
+						bool connected = intent.GetBooleanExtra(JPushInterface.ExtraConnectionChange, false);
 					}
 				}
 			}
